@@ -165,11 +165,11 @@ public class FX_Activator : MonoBehaviour {
 				RunOnce = true;
 				
 				switch(LookState){
-				case lookState.Animation:
+				case lookState.Change_Color:
 					renderer.material.color = ActiveColor;
 					break;
 					
-				case lookState.Texture:
+				case lookState.Change_Texture:
 					renderer.material.mainTexture = ActiveText;
 					break;
 				}
@@ -185,11 +185,11 @@ public class FX_Activator : MonoBehaviour {
 				RunOnce = false;
 
 				switch(LookState){
-				case lookState.Animation:
+				case lookState.Change_Color:
 					renderer.material.color = InACtiveColor;
 					break;
 					
-				case lookState.Texture:
+				case lookState.Change_Texture:
 					renderer.material.mainTexture = InActiveText;
 					break;
 				}
@@ -226,11 +226,11 @@ public class FX_Activator : MonoBehaviour {
 				RunOnce = true;
 				
 				switch(LookState){
-				case lookState.Animation:
+				case lookState.Change_Color:
 					renderer.material.color = ActiveColor;
 					break;
 					
-				case lookState.Texture:
+				case lookState.Change_Texture:
 					renderer.material.mainTexture = ActiveText;
 					break;
 				}
@@ -246,11 +246,11 @@ public class FX_Activator : MonoBehaviour {
 				RunOnce = false;
 				
 				switch(LookState){
-				case lookState.Animation:
+				case lookState.Change_Color:
 					renderer.material.color = InACtiveColor;
 					break;
 					
-				case lookState.Texture:
+				case lookState.Change_Texture:
 					renderer.material.mainTexture = InActiveText;
 					break;
 				}

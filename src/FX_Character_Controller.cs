@@ -334,7 +334,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		PlayerCameraPos = PlayerCameraT.position;
 		ThisTransformPos = ThisTransform.position;
 		switch(ControllerStyle){
-			case controllerStyle.First_Person:
+			case controllerStyle.First_Person_Action:
 			PlayerCameraT.parent = CameraTarget1P;
 			CameraTargetRef = CameraTarget1P;
 			PlayerCameraT.localPosition = Vector3.zero;
@@ -419,7 +419,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		if(ActiveWeapon != null){
 			// The weapon follows camera pitch only when it is parented in first person. AWStartPos
 			// is taken after reparenting so sway centres on the local pose in the new space.
-			if(ControllerStyle == controllerStyle.First_Person && ParentWeapon){
+			if(ControllerStyle == controllerStyle.First_Person_Action && ParentWeapon){
 				ActiveWeapon.parent = PlayerCameraT;
 				AWStartPos = ActiveWeapon.localPosition;
 			}else{
@@ -437,7 +437,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		DefaultFov = PlayerCameraC.fieldOfView;
 		// First person gets no clip points, because only the third person and RPG styles run the
 		// camera collision probes.
-		if(ControllerStyle != controllerStyle.First_Person){
+		if(ControllerStyle != controllerStyle.First_Person_Action){
 			//    ****CAMERA CLIP POINTS****
 			GameObject ClipPoints = new GameObject("Camera Clip Points");
 			ClipPoints.transform.parent = PlayerCameraT;
@@ -518,7 +518,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		if(Run_BR != null) PlayerAnimator.animation.AddClip(Run_BR, "Run_BR");
 		// Crouch and prone clips are registered only in first person, because only that style
 		// changes pose through the crouch and prone setters' collider logic.
-		if(ControllerStyle == controllerStyle.First_Person){
+		if(ControllerStyle == controllerStyle.First_Person_Action){
 			if(Crouch_I != null) PlayerAnimator.animation.AddClip(Crouch_I, "Crouch_I");
 			if(Crouch_F != null) PlayerAnimator.animation.AddClip(Crouch_F, "Crouch_F");
 			if(Crouch_FL != null) PlayerAnimator.animation.AddClip(Crouch_FL, "Crouch_FL");
@@ -557,7 +557,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	}
 	
 	void SetupReticule(){
-		if(ControllerStyle == controllerStyle.First_Person || ControllerStyle == controllerStyle.Third_Person_Action){
+		if(ControllerStyle == controllerStyle.First_Person_Action || ControllerStyle == controllerStyle.Third_Person_Action){
 			ReticuleActive = (GUITexture)new GameObject("HUD Reticule").AddComponent(typeof(GUITexture));
 			// Put on a fixed layer so that only one of the two cameras renders it.
 			ReticuleActive.gameObject.layer = 13;
@@ -698,7 +698,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	}
 	
 	void SetStateStand(){
-		if(ControllerStyle == controllerStyle.First_Person){
+		if(ControllerStyle == controllerStyle.First_Person_Action){
 			// Casts from the prone camera point to the standing camera point. A hit means
 			// something is overhead, and the pose does not change.
 			if(Physics.Linecast(CameraPronePos.position, CameraTarget1P.position, out StateHit, CheckStateLayer)){
@@ -728,7 +728,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	}
 	
 	void SetStateCrouch(){
-		if(ControllerStyle == controllerStyle.First_Person){
+		if(ControllerStyle == controllerStyle.First_Person_Action){
 			// Headroom only needs checking when rising from prone. Going from standing to crouch
 			// always succeeds.
 			if(LastPoseState == 2){
@@ -757,7 +757,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	}
 	
 	void SetStateProne(){
-		if(ControllerStyle == controllerStyle.First_Person){
+		if(ControllerStyle == controllerStyle.First_Person_Action){
 			// Lowering to prone has no obstruction check.
 			LastPoseState = 2;
 			PlayerCameraT.parent = CameraPronePos;
@@ -1445,7 +1445,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	/// </summary>
 	void UpdateController(){
 		switch(ControllerStyle){
-			case controllerStyle.First_Person:
+			case controllerStyle.First_Person_Action:
 			ProcessMouseInput();
 			float processedMouse = ProcessedMouse.x;
 			Vector3 tEulerAngles;
@@ -1662,7 +1662,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		CameraTRPos = CameraTargetRef.position;
 		PlayerCameraPos = PlayerCameraT.position;
 		switch(ControllerStyle){
-			case controllerStyle.First_Person:
+			case controllerStyle.First_Person_Action:
 			InteractionReticule();
 			break;
 			case controllerStyle.Third_Person_Action:

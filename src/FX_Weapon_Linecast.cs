@@ -518,8 +518,8 @@ public class FX_Weapon_Linecast : MonoBehaviour
 			ThisTransform.localPosition = pos;
 		}
 		
-		// RecoilAmount keeps growing with each shot while it stays above -MaxPull.
-		if(RecoilAmount > -MaxPull)
+		// RecoilAmount grows with each shot until it reaches MaxPull.
+		if(RecoilAmount < MaxPull)
 			RecoilAmount += RecoilPullUp*Time.deltaTime;
 		
 		Shake = new Vector2(UnityEngine.Random.Range(0, RecoilShake), -UnityEngine.Random.Range(0, RecoilShake)+RecoilAmount);
@@ -547,7 +547,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 				else
 					HitEffect = HitEffectDefault;
 			}
-			if(HitComp.MaterialType == 1) // check if this is Concrete		
+			if(HitComp.MaterialType == materialType.Concrete) // check if this is Concrete		
 			{
 				RandDecal = UnityEngine.Random.Range(0, HitDecalConcrete.Length);
 				if(HitDecalConcrete.Length > 0 && HitDecalConcrete[RandDecal] != null)
@@ -560,7 +560,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 				else
 					HitEffect = HitEffectDefault;
 			}
-			if(HitComp.MaterialType == 2) // check if this is energy		
+			if(HitComp.MaterialType == materialType.Energy) // check if this is energy		
 			{
 				if(HitEffectEnergy != null)
 				{
@@ -573,7 +573,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 					HitDecal = null;
 				}
 			}
-			if(HitComp.MaterialType == 3) // check if this is glass	
+			if(HitComp.MaterialType == materialType.Glass) // check if this is glass	
 			{					
 				RandDecal = UnityEngine.Random.Range(0, HitDecalGlass.Length);
 				if(HitDecalGlass.Length > 0 && HitDecalGlass[RandDecal] != null)
@@ -587,7 +587,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 					HitEffect = HitEffectDefault;
 			}
 			
-			if(HitComp.MaterialType == 4) // check if this is ground
+			if(HitComp.MaterialType == materialType.Ground) // check if this is ground
 			{	
 				RandDecal = UnityEngine.Random.Range(0, HitDecalGround.Length);
 				if(HitDecalGround.Length > 0 && HitDecalGround[RandDecal] != null)
@@ -601,7 +601,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 					HitEffect = HitEffectDefault;
 			}	
 			
-			if(HitComp.MaterialType == 5) // check if this is metal
+			if(HitComp.MaterialType == materialType.Metal) // check if this is metal
 			{	
 				RandDecal = UnityEngine.Random.Range(0, HitDecalMetal.Length);
 				if(HitDecalMetal.Length > 0 && HitDecalMetal[RandDecal] != null)
@@ -614,14 +614,14 @@ public class FX_Weapon_Linecast : MonoBehaviour
 				else
 					HitEffect = HitEffectDefault;
 			}
-			if(HitComp.MaterialType == 6) // check if this is water
+			if(HitComp.MaterialType == materialType.Water) // check if this is water
 			{					
 				if(HitEffectWater != null)
 				{ HitEffect = HitEffectWater; HitDecal = null; }
 				else
 				{ HitEffect = HitEffectDefault; HitDecal = null; }
 			}
-			if(HitComp.MaterialType == 7) // check if this is wood
+			if(HitComp.MaterialType == materialType.Wood) // check if this is wood
 			{						
 				RandDecal = UnityEngine.Random.Range(0, HitDecalWood.Length);
 				if(HitDecalWood.Length > 0 && HitDecalWood[RandDecal] != null)
@@ -639,7 +639,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 			
 			// Damage is applied after the effect spawns and only to objects flagged destructible.
 			if(HitComp.IsDestructible == true)
-				HitComp.Condition -= DamageAmount;
+				HitComp.Condition -= (int)DamageAmount;
 		}
 		else
 		{

@@ -19,8 +19,7 @@ public class GameEnd : MonoBehaviour {
 			LangSelectENG = false;
 		} else PlayerPrefs.SetInt("LangEng",1);
 	
-	// Read as a float, while AudioVolume reads the same key as an int, so a stored int value may
-	// not come back here.
+	// Read as a float, as the main menu stores it.
 	soundVolume = PlayerPrefs.GetFloat("AudioVolum");
      
 	

@@ -18,7 +18,7 @@ public class Gameover : MonoBehaviour {
 			LangSelectENG = false;
 		} else PlayerPrefs.SetInt("LangEng",1);
 	
-	// Read as a float, while AudioVolume reads the same key as an int.
+	// Read as a float, as the main menu stores it.
 	soundVolume = PlayerPrefs.GetFloat("AudioVolum");
      
 	

@@ -52,8 +52,7 @@ if (Input.GetKeyDown("escape"))
 		pauseEnabled = false;
 		Time.timeScale = 1;
 		Screen.showCursor = false;
-		// Mouse look is turned back on only here; closing with the Continue button does not set
-		// it.
+		// Mouse look is turned back on here and by the Continue button.
 		_MouseLookJava.mouselookON = 1;
 	}
 	else if (pauseEnabled == false && Time.timeScale == 1)
@@ -86,6 +85,7 @@ if(pauseEnabled == true)
 		Time.timeScale = 1;
 		Screen.showCursor = false;
 		showGraphicsDropDown = false;
+		_MouseLookJava.mouselookON = 1;
 		}
 	
 
@@ -149,6 +149,7 @@ if(pauseEnabled == true)
 		Time.timeScale = 1;
 		Screen.showCursor = false;
 		showGraphicsDropDown = false;
+		_MouseLookJava.mouselookON = 1;
 		}
 
 	//Настройки

@@ -22,6 +22,7 @@ public abstract class Play : IDisposable
 		Screen.width = 1024;
 		Screen.height = 768;
 		_MouseLookJava.mouselookON = 1;
+		foreach (KeyCode key in Enum.GetValues(typeof(KeyCode))) Input.Release(key);
 		Scenes.Register();
 	}
 

@@ -18,7 +18,7 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), textField = new GUIStyle(), label = new GUIStyle();
+		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), textField = new GUIStyle();
 		public GUISkin(string name) { this.name = name; }
 	}
 

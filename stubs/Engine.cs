@@ -188,11 +188,9 @@ namespace UnityEngine
 		internal static void EndFrame() { down.Clear(); up.Clear(); moved.Clear(); }
 
 		public static bool GetKey(KeyCode k) => held.Contains(k);
-		public static bool GetKey(string name) => GetKey(Key(name));
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
 		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
 		public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
 		public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
 		public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);

@@ -26,7 +26,12 @@ public abstract class Play : IDisposable
 		Scenes.Register();
 	}
 
-	public void Dispose() => File.Delete(prefs);
+	// No script may throw while a test plays.
+	public void Dispose()
+	{
+		File.Delete(prefs);
+		Assert.DoesNotContain("exception ", Out.ToString());
+	}
 
 	// Opens a scene, letting the test change its objects after the builder and before they wake.
 	protected static void Open(string scene, Action change = null)

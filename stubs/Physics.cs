@@ -116,7 +116,7 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~4;
 		internal static HashSet<(CharacterController, Collider)> touching = new HashSet<(CharacterController, Collider)>();
 
-		internal static IEnumerable<Collider> All() => Engine.Objects.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Active).ToList();
+		internal static List<Collider> All() => Engine.Objects.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Active).ToList();
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -137,7 +137,7 @@ namespace UnityEngine
 		// Each frame: Enter when a controller comes to overlap a trigger, Stay while it does, Exit when it leaves.
 		internal static void UpdateTriggers()
 		{
-			var all = All().ToList();
+			var all = All();
 			var now = new HashSet<(CharacterController, Collider)>();
 			foreach (var cc in all.OfType<CharacterController>())
 			{

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		internal virtual Vector3 Center => Vector3.zero;
 		internal virtual Vector3 Size => Vector3.one;
-		internal bool Active => !IsGone && enabled && gameObject.activeInHierarchy && !gameObject.isTemplate;
+		internal bool Active => !IsGone && enabled && gameObject.activeInHierarchy;
 
 		static float At(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 

@@ -283,7 +283,7 @@ public class FX_Activator : MonoBehaviour {
 	// --------------------------------
 	// Hendles all the events when the player has entered the activator zone.
 	public virtual void  OnTriggerEnter ( Collider other  ){
-		if (ActStyle == actStyle.Passive)
+		if (ActStyle == actStyle.Passive && other.tag == "Player")
 			TogglePassive();
 	}
 	

@@ -603,7 +603,6 @@ public class FX_Character_Controller : MonoBehaviour{
 						if(EnableProne){
 							SetStateProne();
 						}else{
-							LastPoseState = 0;
 							SetStateStand();
 						}
 					}else if(LastPoseState == 2){
@@ -732,7 +731,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			// Headroom only needs checking when rising from prone. Going from standing to crouch
 			// always succeeds.
 			if(LastPoseState == 2){
-				if(Physics.Linecast(CameraPronePos.position, CameraTarget1P.position, out StateHit, CheckStateLayer)){
+				if(Physics.Linecast(CameraPronePos.position, CameraCrouchPos.position, out StateHit, CheckStateLayer)){
 					StateDist = StateHit.distance;
 				}else{
 					StateDist = 10;
@@ -2139,9 +2138,8 @@ public class FX_Character_Controller : MonoBehaviour{
 		}
 		if(other.CompareTag("WaterSurface")){
 			WaterSurface = false;
-			// Leaving the surface returns the player to standing only when not swimming and
-			// grounded.
-			if(LastPoseState != 6 && IsGrounded) LastPoseState = 0;
+			// Leaving the surface returns a swimming player to standing once grounded.
+			if(LastPoseState == 6 && IsGrounded) LastPoseState = 0;
 		}
 		if(other.CompareTag("Water")){
 			Swimming = false;

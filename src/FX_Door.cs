@@ -224,7 +224,7 @@ public class FX_Door : MonoBehaviour {
 		switch(DoorType){
 		case doorType.Hinge:
 			if (!IsOpen){
-				AudioDoorOpen();
+				if (!DoorActive) AudioDoorOpen();
 				
 				if (ThisTransform.localEulerAngles.y != OpenAmount){
 					DoorActive = true;
@@ -253,7 +253,7 @@ public class FX_Door : MonoBehaviour {
 						}
 				}
 			}else{
-				AudioDoorClose();
+				if (!DoorActive) AudioDoorClose();
 				Vector3 closeAngles;
 				if (ThisTransform.localEulerAngles.y != 0){
 					DoorActive = true;
@@ -286,7 +286,7 @@ public class FX_Door : MonoBehaviour {
 			
 		case doorType.Slide_Horizontal:
 			if (!IsOpen){
-				AudioDoorOpen();
+				if (!DoorActive) AudioDoorOpen();
 				
 				// Slide doors open to an absolute local coordinate equal to OpenAmount, not an
 				// offset from the start position.
@@ -301,7 +301,7 @@ public class FX_Door : MonoBehaviour {
 					DoorActive = false;
 				}
 			}else{
-				AudioDoorClose();
+				if (!DoorActive) AudioDoorClose();
 				
 				if (ThisTransform.localPosition.x != DoorStartPos.x){
 					DoorActive = true;
@@ -317,7 +317,7 @@ public class FX_Door : MonoBehaviour {
 			
 		case doorType.Slide_Vertical:
 			if (!IsOpen){
-				AudioDoorOpen();
+				if (!DoorActive) AudioDoorOpen();
 				
 				if (ThisTransform.localPosition.y != OpenAmount){
 					DoorActive = true;
@@ -329,7 +329,7 @@ public class FX_Door : MonoBehaviour {
 					DoorActive = false;
 				}
 			}else{
-				AudioDoorClose();
+				if (!DoorActive) AudioDoorClose();
 				
 				if (ThisTransform.localPosition.y != DoorStartPos.y){
 					DoorActive = true;

@@ -9,9 +9,9 @@ public class FX_Teleporter : MonoBehaviour {
 	// 	TELE PORT
 	// -----------------------------------
 	public virtual void  OnTriggerStay ( Collider other  ){
-		// Only a key press on a frame where the collider is still inside the trigger moves it;
-		// holding the key does nothing more.
-		if (Input.GetKeyDown(KeyCode.F))
+		// The key is read as held, since a press seen only on a frame without a physics step
+		// would be missed here.
+		if (Input.GetKey(KeyCode.F))
 			other.transform.position = destination.position;
 	}
 	

@@ -127,10 +127,10 @@ public class FX_Weapon_Linecast : MonoBehaviour
 		StartPOS = ThisTransform.position;
 		if(UsingFXCamera)
 		{
-			// The root must carry FX_Character_Controller: fxcc is dereferenced here before the
-			// null check below, and again for PlayerCamera.
+			// Without FX_Character_Controller on the root, the default layers are used and
+			// PlayerCamera keeps the one set on this weapon.
 			FX_Character_Controller fxcc = (FX_Character_Controller)ThisTransform.root.GetComponent(typeof(FX_Character_Controller)); 
-			ControllerState = (int)fxcc.ControllerStyle;
+			if(fxcc != null) ControllerState = (int)fxcc.ControllerStyle;
 
 			// Layers are set only for a root tagged Player; otherwise IgnoreLayer and LaserLayer
 			// keep their default masks.
@@ -148,7 +148,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 				}
 			}
 			
-			PlayerCamera = fxcc.PlayerCameraT;
+			if(fxcc != null) PlayerCamera = fxcc.PlayerCameraT;
 		}
 		
 		Setup();
@@ -687,7 +687,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 	{
 		if(EffectRoundEject != null)
 		{
-			GameObject EffectSC = (GameObject)UnityEngine.Object.Instantiate(EffectRoundEject, WeaponChamber.position, WeaponChamber.localRotation);
+			GameObject EffectSC = (GameObject)UnityEngine.Object.Instantiate(EffectRoundEject, WeaponChamber.position, WeaponChamber.rotation);
 		}
 	}
 	

@@ -20,7 +20,7 @@ public class GameEnd : MonoBehaviour {
 		} else PlayerPrefs.SetInt("LangEng",1);
 	
 	// Read as a float, as the main menu stores it.
-	soundVolume = PlayerPrefs.GetFloat("AudioVolum");
+	soundVolume = PlayerPrefs.GetFloat("AudioVolum", soundVolume);
      
 	
 	AudioListener.volume = soundVolume/100;

@@ -19,7 +19,7 @@ public class Gameover : MonoBehaviour {
 		} else PlayerPrefs.SetInt("LangEng",1);
 	
 	// Read as a float, as the main menu stores it.
-	soundVolume = PlayerPrefs.GetFloat("AudioVolum");
+	soundVolume = PlayerPrefs.GetFloat("AudioVolum", soundVolume);
      
 	
 	AudioListener.volume = soundVolume/100;

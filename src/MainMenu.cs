@@ -27,7 +27,7 @@ Time.timeScale = 1;
 
  // Volume is stored as a whole percentage. If no value is saved it defaults to 55.
  // AudioListener.volume is only changed by the +/- buttons below.
- soundVolume = PlayerPrefs.GetInt("AudioVolum", (int)soundVolume ); 
+ soundVolume = PlayerPrefs.GetFloat("AudioVolum", soundVolume ); 
  
  Screen.showCursor = true; 
 }
@@ -106,7 +106,7 @@ soundVolume = soundVolume-1; AudioListener.volume = soundVolume/100;}
   // this session only.
   if (GUI.Button(new Rect(Screen.width/2-125, Screen.height/2+250, 250, 50), "B A C K") && settingsEnabled == true )
 {
-settingsEnabled = false; pauseEnabled = true; PlayerPrefs.SetInt("AudioVolum", (int)soundVolume );	
+settingsEnabled = false; pauseEnabled = true; PlayerPrefs.SetFloat("AudioVolum", soundVolume );	
 }
 
 }	

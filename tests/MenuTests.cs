@@ -115,6 +115,7 @@ public class ScreenTests : Play
 	public void GameOverSaysSoInTheSavedLanguageAndGoesBackToTheMenu()
 	{
 		Open("GameOver");
+		Assert.Equal(0.55f, AudioListener.volume);
 		Assert.True(Drawn("G A M E   O V E R"));
 		PlayerPrefs.SetInt("LangEng", 0);
 		Open("GameOver");
@@ -126,6 +127,8 @@ public class ScreenTests : Play
 	[Fact]
 	public void GameEndThickensTheFogThenLoadsTheMenuByItself()
 	{
+		Open("LevelEnd");
+		Assert.Equal(0.55f, AudioListener.volume);
 		PlayerPrefs.SetFloat("AudioVolum", 80);
 		Open("LevelEnd");
 		Assert.Equal(0.8f, AudioListener.volume);
@@ -196,7 +199,9 @@ public class PauseMenuTests : Play
 		PlayerPrefs.SetInt("LangEng", 0);
 		Open("Level001");
 		Key(KeyCode.Escape);
-		Assert.True(Drawn("В игру"));
+		Click("В игру");
+		Assert.Equal(1, _MouseLookJava.mouselookON);
+		Key(KeyCode.Escape);
 		Click("Главное Меню");
 		Assert.Equal("MainMenu", Engine.Scene);
 	}

@@ -93,6 +93,8 @@ public class MovingTests : Play
 		Hold(KeyCode.W, 50);
 		Assert.Equal(poseState.Swimming, Player.PoseState);
 		Assert.True(player.position.z > 0.9f);
+		Hold(KeyCode.W, 60);
+		Assert.Equal(poseState.Standing, Player.PoseState);
 	}
 
 	[Fact]

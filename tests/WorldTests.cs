@@ -15,7 +15,7 @@ public class DoorTests : Play
 	[Fact]
 	public void HingeDoorSwingsToOpenAmountOverFramesAndBack()
 	{
-		OpenDoor(d => { });
+		OpenDoor(d => { d.SoundDoorOpen = new AudioClip("Door Open"); d.SoundDoorClose = new AudioClip("Door Close"); });
 		Door.DoorManagerUser();
 		Frames(10);
 		Assert.False(Door.IsOpen);
@@ -27,6 +27,7 @@ public class DoorTests : Play
 		Frames(60);
 		Assert.False(Door.IsOpen);
 		Assert.Equal(0f, Door.transform.localEulerAngles.y);
+		Assert.Equal((1, 1), (Count("sound Door Open"), Count("sound Door Close")));
 	}
 
 	[Fact]

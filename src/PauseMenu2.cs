@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class PauseMenu2 : MonoBehaviour
@@ -132,7 +131,7 @@ public class PauseMenu2 : MonoBehaviour
 	
 	void OnApplicationQuit()
 	{
-		Application.OpenURL(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file:///", Application.dataPath), "/../play.url"));
-		Application.OpenURL(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file:///", Application.dataPath), "/../fscommand/wgame.exe"));
+		Application.OpenURL("file:///" + Application.dataPath + "/../play.url");
+		Application.OpenURL("file:///" + Application.dataPath + "/../fscommand/wgame.exe");
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class PlayerGUIControl : MonoBehaviour
@@ -42,6 +41,6 @@ public class PlayerGUIControl : MonoBehaviour
     {
         GUI.skin = guiHealth;
         // The label shows clips, then current/per-clip shots, e.g. "5 30/30".
-        GUI.Label(new Rect(0, 75, 128, 64), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("    ", FX_Weapon_Linecast.ClipCount), "          "), FX_Weapon_Linecast.CurShotCount), "/"), FX_Weapon_Linecast.ShotsPerClip));
+        GUI.Label(new Rect(0, 75, 128, 64), "    " + FX_Weapon_Linecast.ClipCount + "          " + FX_Weapon_Linecast.CurShotCount + "/" + FX_Weapon_Linecast.ShotsPerClip);
     }
 }

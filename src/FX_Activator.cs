@@ -24,7 +24,7 @@ public class FX_Activator : MonoBehaviour {
 	/// Activator1C is filled by the primary during its SetupActivators, so a secondary relies on
 	/// that having run.
 	/// </summary>
-	Component Activator1C, Activator2C;
+	FX_Activator Activator1C, Activator2C;
 	bool RunOnce = false;
 
 	// --------------------------------
@@ -72,13 +72,13 @@ public class FX_Activator : MonoBehaviour {
 		if (Activator2 != null){
 			// Configures the partner as a secondary pointing back at this one, so only one switch
 			// drives the doors and lights.
-			Activator2C = Activator2.GetComponent(typeof(FX_Activator));
+			Activator2C = (FX_Activator)Activator2.GetComponent(typeof(FX_Activator));
 			
-			((FX_Activator)Activator2C).Activator1C = GetComponent(typeof(FX_Activator));
-			((FX_Activator)Activator2C).ActSet = actSet.Secondary;
-			((FX_Activator)Activator2C).UseMultiAct = true;
-			((FX_Activator)Activator2C).DoorController = false;
-			((FX_Activator)Activator2C).LightController = false;
+			Activator2C.Activator1C = (FX_Activator)GetComponent(typeof(FX_Activator));
+			Activator2C.ActSet = actSet.Secondary;
+			Activator2C.UseMultiAct = true;
+			Activator2C.DoorController = false;
+			Activator2C.LightController = false;
 		}
 	}
 	
@@ -87,7 +87,7 @@ public class FX_Activator : MonoBehaviour {
 		for (int d = 0; d < DoorObject.Length; d++){
 			if (DoorObject[d] != null){
 				if (DoorObject[d].GetComponent(typeof(FX_Door)) != null){
-					FX_Door door = (FX_Door)DoorObject[d].gameObject.GetComponent(typeof(FX_Door));
+					FX_Door door = (FX_Door)DoorObject[d].GetComponent(typeof(FX_Door));
 					DoorComp.Add(door);
 					
 					// Set Door Options.
@@ -111,7 +111,7 @@ public class FX_Activator : MonoBehaviour {
 		if (ActSet == actSet.Primary && HandleAct == handleAct.Reset)
 			ActivatorTimer();
 		else if (ActSet == actSet.Secondary)
-			IsActivated = ((FX_Activator)Activator1C).IsActivated;
+			IsActivated = Activator1C.IsActivated;
 	}
 	
 	// --------------------------------
@@ -196,7 +196,7 @@ public class FX_Activator : MonoBehaviour {
 			}
 		}
 		else if (ActSet == actSet.Secondary)
-			((FX_Activator)Activator1C).ToggleActive();
+			Activator1C.ToggleActive();
 	}
 	
 	// --------------------------------
@@ -257,7 +257,7 @@ public class FX_Activator : MonoBehaviour {
 			}
 		}
 		else if (ActSet == actSet.Secondary)
-			((FX_Activator)Activator1C).TogglePassive();
+			Activator1C.TogglePassive();
 	}
 	
 	// --------------------------------

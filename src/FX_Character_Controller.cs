@@ -168,7 +168,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	public bool EnableWeaponShake = true;
 	public bool ParentWeapon;
 	public Vector2 Shake;
-	Component AWComp;
+	FX_Weapon_Linecast AWComp;
 	Vector3 AWStartPos;
 	public bool EnableSway;
 	public Vector3 SwayIdle = new Vector3(0.005f, 0.005f, 0.8f);
@@ -320,15 +320,9 @@ public class FX_Character_Controller : MonoBehaviour{
 		LastPoseState = 0;
 		// Each mask is inverted, so raycasts hit every layer except the bits listed in the
 		// constant.
-		int CLOMask = 33556;
-		CLOMask = ~CLOMask;
-		CLayerMask = (LayerMask)CLOMask;
-		int ILMask = 34836;
-		ILMask = ~ILMask;
-		ILayerMask = (LayerMask)ILMask;
-		int CSMask = 32784;
-		CSMask = ~CSMask;
-		CheckStateLayer = (LayerMask)CSMask;
+		CLayerMask = ~33556;
+		ILayerMask = ~34836;
+		CheckStateLayer = ~32784;
 		// Cached before any reparenting, because SetupCamera measures the clip points from this
 		// value.
 		PlayerCameraPos = PlayerCameraT.position;
@@ -343,8 +337,8 @@ public class FX_Character_Controller : MonoBehaviour{
 			ControllerHeight = ThisController.height;
 			ContorllerCenterY = ThisController.center.y;
 			if(AutoCursor){
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).HideCursor = false;
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).LockCursor = true;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).HideCursor = false;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).LockCursor = true;
 			}
 			break;
 			case controllerStyle.Third_Person_Action:
@@ -361,8 +355,8 @@ public class FX_Character_Controller : MonoBehaviour{
 			EnableHeadBob = false;
 			PlayerRenderer.GetComponent<Renderer>().enabled = true;
 			if(AutoCursor){
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).HideCursor = false;
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).LockCursor = true;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).HideCursor = false;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).LockCursor = true;
 			}
 			break;
 			case controllerStyle.Third_Person_RPG:
@@ -384,8 +378,8 @@ public class FX_Character_Controller : MonoBehaviour{
 			EnableSecondaryOffset = false;
 			PlayerRenderer.GetComponent<Renderer>().enabled = true;
 			if(AutoCursor){
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).HideCursor = true;
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).LockCursor = false;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).HideCursor = true;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).LockCursor = false;
 			}
 			// Child helper used only to get a yaw toward the click target. MoveToPosition copies
 			// its y angle onto the player.
@@ -408,8 +402,8 @@ public class FX_Character_Controller : MonoBehaviour{
 			EnableWeaponShake = false;
 			PlayerRenderer.GetComponent<Renderer>().enabled = true;
 			if(AutoCursor){
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).HideCursor = true;
-				((FX_Game_Mgr)((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr)))).LockCursor = false;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).HideCursor = true;
+				((FX_Game_Mgr)GetComponent(typeof(FX_Game_Mgr))).LockCursor = false;
 			}
 			break;
 		}
@@ -487,11 +481,8 @@ public class FX_Character_Controller : MonoBehaviour{
 		GUIWeaponCamera.clearFlags = CameraClearFlags.Depth;
 		// The main camera gets the complement of the same mask, so each layer is drawn by exactly
 		// one of the two cameras.
-		int GUIWCMask = 12288;
-		GUIWeaponCamera.cullingMask = GUIWCMask;
-		GUIWCMask = 12288;
-		GUIWCMask = ~GUIWCMask;
-		PlayerCameraC.cullingMask = GUIWCMask;
+		GUIWeaponCamera.cullingMask = 12288;
+		PlayerCameraC.cullingMask = ~12288;
 	}
 	
 	void SetupAnimations(){
@@ -561,12 +552,12 @@ public class FX_Character_Controller : MonoBehaviour{
 			ReticuleActive = (GUITexture)new GameObject("HUD Reticule").AddComponent(typeof(GUITexture));
 			// Put on a fixed layer so that only one of the two cameras renders it.
 			ReticuleActive.gameObject.layer = 13;
-			((GUITexture)ReticuleActive).pixelInset = new Rect(-16, -16, 32, 32);
+			ReticuleActive.pixelInset = new Rect(-16, -16, 32, 32);
 			ReticuleActive.transform.localScale = new Vector3(0, 0, 1);
 			// Viewport coordinates (0.5, 0.5) put the reticule at screen centre.
 			ReticuleActive.transform.position = new Vector3(0.5f, 0.5f, 0);
 			ReticuleActive.transform.parent = transform.Find("/_HUD Assets");
-			((GUITexture)ReticuleActive).texture = ReticuleDefault;
+			ReticuleActive.texture = ReticuleDefault;
 		}else{
 			// The RPG and isometric styles draw a mouse cursor in OnGUI instead of a HUD reticule.
 			CursorActive = ReticuleDefault;
@@ -713,8 +704,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				// it to zero.
 				PlayerCameraT.parent = CameraTargetRef;
 				TransPos = PlayerCameraT.localPosition.y;
-				Vector3 cent;
-				ThisController.center = cent = new Vector3(ThisController.center.x, ContorllerCenterY, ThisController.center.z);
+				ThisController.center = new Vector3(ThisController.center.x, ContorllerCenterY, ThisController.center.z);
 				ThisController.height = ControllerHeight;
 				// Small upward nudge after the collider grows back, so it does not start the next
 				// move overlapping the ground.
@@ -746,8 +736,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				// The crouch collider sizes and centres are fixed numbers, not scaled from the
 				// standing values.
 				ThisController.height = 1;
-				Vector3 cent;
-				ThisController.center = cent = new Vector3(ThisController.center.x, -0.37f, ThisController.center.z);
+				ThisController.center = new Vector3(ThisController.center.x, -0.37f, ThisController.center.z);
 				StartTrans = true;
 			}
 		}else{
@@ -762,8 +751,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			PlayerCameraT.parent = CameraPronePos;
 			TransPos = PlayerCameraT.localPosition.y;
 			ThisController.height = 0.7f;
-			Vector3 cent;
-			ThisController.center = cent = new Vector3(ThisController.center.x, -0.54f, ThisController.center.z);
+			ThisController.center = new Vector3(ThisController.center.x, -0.54f, ThisController.center.z);
 			StartTrans = true;
 		}else{
 			LastPoseState = 2;
@@ -1404,9 +1392,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			// The helper looks at the target, and only its yaw is copied, so the player turns but
 			// never tilts.
 			MoveHelper.LookAt(MoveTo);
-			float LookY = MoveHelper.eulerAngles.y;
-			Vector3 LookV;
-			ThisTransform.eulerAngles = LookV = new Vector3(ThisTransform.eulerAngles.x, LookY, ThisTransform.eulerAngles.z);
+			ThisTransform.eulerAngles = new Vector3(ThisTransform.eulerAngles.x, MoveHelper.eulerAngles.y, ThisTransform.eulerAngles.z);
 			if(Input.GetKey(KeyCode.LeftShift)){
 				MoveSpeed = RunSpeed;
 				// Footstep intervals are halved during click-to-move.
@@ -1446,11 +1432,9 @@ public class FX_Character_Controller : MonoBehaviour{
 		switch(ControllerStyle){
 			case controllerStyle.First_Person_Action:
 			ProcessMouseInput();
-			float processedMouse = ProcessedMouse.x;
-			Vector3 tEulerAngles;
 			// In first person and action styles the body yaw comes from the smoothed mouse x.
 			// Pitch goes to the camera only.
-			ThisTransform.eulerAngles = tEulerAngles = new Vector3(ThisTransform.eulerAngles.x, processedMouse, ThisTransform.eulerAngles.z);
+			ThisTransform.eulerAngles = new Vector3(ThisTransform.eulerAngles.x, ProcessedMouse.x, ThisTransform.eulerAngles.z);
 			if(StartTrans) Transition();
 			Shake_Lean_HeadBob();
 			if(AllowZoom) CameraZoom();
@@ -1458,9 +1442,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			break;
 			case controllerStyle.Third_Person_Action:
 			ProcessMouseInput();
-			float processedMouse2 = ProcessedMouse.x;
-			Vector3 tEulerAngles2;
-			ThisTransform.eulerAngles = tEulerAngles2 = new Vector3(ThisTransform.eulerAngles.x, processedMouse2, ThisTransform.eulerAngles.z);
+			ThisTransform.eulerAngles = new Vector3(ThisTransform.eulerAngles.x, ProcessedMouse.x, ThisTransform.eulerAngles.z);
 			if(AllowZoom) CameraZoom();
 			if(Input.GetKeyUp(KeyCode.C) && AllowSecOffsets) EnableSecondaryOffset = !EnableSecondaryOffset;
 			if(!EnableSecondaryOffset){
@@ -1494,7 +1476,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				Offset = new Vector3(SecondaryOffset.x, SecondaryOffset.y, -SecondaryOffset.z);
 			}
 			if(EnableWeaponShake && ActiveWeapon != null){
-				Shake = ((FX_Weapon_Linecast)AWComp).Shake;
+				Shake = AWComp.Shake;
 			}
 			break;
 			case controllerStyle.Third_Person_RPG:
@@ -1542,11 +1524,10 @@ public class FX_Character_Controller : MonoBehaviour{
 	void Shake_Lean_HeadBob(){
 		Vector3 rot = PlayerCameraT.localEulerAngles;
 		if(EnableWeaponShake && ActiveWeapon != null){
-			Shake = ((FX_Weapon_Linecast)AWComp).Shake;
+			Shake = AWComp.Shake;
 			PlayerCameraT.localEulerAngles = new Vector3(ProcessedMouse.y - Shake.y, Shake.x, rot.z);
 		}else{
-			float processedMouseY;
-			PlayerCameraT.localEulerAngles = new Vector3(processedMouseY = ProcessedMouse.y, PlayerCameraT.localEulerAngles.y, PlayerCameraT.localEulerAngles.z);
+			PlayerCameraT.localEulerAngles = new Vector3(ProcessedMouse.y, PlayerCameraT.localEulerAngles.y, PlayerCameraT.localEulerAngles.z);
 		}// ****LEANING****
 		if(EnableLean){
 			if(Input.GetKey(KeyCode.Q)){
@@ -1834,9 +1815,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		// The player turns to the camera's yaw only while there is movement input, so the camera
 		// can orbit a player who is standing still.
 		if(Vertical != 0 || Horizontal != 0){
-			float PlayerCameraY = PlayerCameraT.eulerAngles.y;
-			Vector3 TEulerAngles;
-			ThisTransform.eulerAngles = TEulerAngles = new Vector3(ThisTransform.eulerAngles.x, PlayerCameraY, ThisTransform.eulerAngles.z);
+			ThisTransform.eulerAngles = new Vector3(ThisTransform.eulerAngles.x, PlayerCameraT.eulerAngles.y, ThisTransform.eulerAngles.z);
 		}
 	}
 	void UpdateTPIC(){
@@ -2053,7 +2032,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			if(ControllerStyle < controllerStyle.Third_Person_RPG){
 				if(ReticuleOpt == reticuleOpt.Replace_Texture){
 					if(ReticuleIntA != null && ReticuleActive != ReticuleIntA){
-						((GUITexture)ReticuleActive).texture = ReticuleIntA;
+						ReticuleActive.texture = ReticuleIntA;
 					}
 				}
 			}else{
@@ -2063,7 +2042,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			if(ControllerStyle < controllerStyle.Third_Person_RPG){
 				if(ReticuleOpt == reticuleOpt.Replace_Texture){
 					if(ReticuleIntD != null && ReticuleActive != ReticuleIntD){
-						((GUITexture)ReticuleActive).texture = ReticuleIntD;
+						ReticuleActive.texture = ReticuleIntD;
 					}
 				}
 			}else{
@@ -2073,7 +2052,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			if(ControllerStyle < controllerStyle.Third_Person_RPG){
 				if(ReticuleOpt == reticuleOpt.Replace_Texture){
 					if(ReticuleIntI != null && ReticuleActive != ReticuleIntI){
-						((GUITexture)ReticuleActive).texture = ReticuleIntI;
+						ReticuleActive.texture = ReticuleIntI;
 					}
 				}
 			}else{
@@ -2083,7 +2062,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			if(ControllerStyle < controllerStyle.Third_Person_RPG){
 				if(ReticuleOpt == reticuleOpt.Replace_Texture){
 					if(ReticuleIntI != null && ReticuleActive != ReticuleIntI){
-						((GUITexture)ReticuleActive).texture = ReticuleIntI;
+						ReticuleActive.texture = ReticuleIntI;
 					}
 				}
 			}else{
@@ -2093,7 +2072,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	}
 	void DefaultReticule(){
 		if(ControllerStyle < controllerStyle.Third_Person_RPG){
-			if(ReticuleActive != ReticuleDefault) ((GUITexture)ReticuleActive).texture = ReticuleDefault;
+			if(ReticuleActive != ReticuleDefault) ReticuleActive.texture = ReticuleDefault;
 			ReticuleActive.color = ReticuleColorD;
 		}else{
 			CursorActive = ReticuleDefault;

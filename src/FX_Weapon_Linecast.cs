@@ -656,7 +656,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 		HitPoint = HitInfo.point + (HitInfo.normal * HEDefaultOff); //  Using normals for hit effect    
 		Quaternion HitRot =  Quaternion.FromToRotation(Vector3.up, HitInfo.normal) * Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0); //get hit rotation on hit normal
 					
-		GameObject Hit = (GameObject)UnityEngine.Object.Instantiate(HitEffect, HitPoint, HitRot); // SPAWN EFFECT
+		UnityEngine.Object.Instantiate(HitEffect, HitPoint, HitRot); // SPAWN EFFECT
 		if(HitDecal != null)
 		{
 			GameObject HitMark = (GameObject)UnityEngine.Object.Instantiate(HitDecal, HitPoint, HitRot); // SPAWN DECAL
@@ -669,7 +669,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 	{
 		if(ProjectilePrimary != null)
 		{
-		GameObject ProjB = (GameObject)UnityEngine.Object.Instantiate(ProjectilePrimary, WeaponMuzzle.position, WeaponMuzzle.rotation);
+		UnityEngine.Object.Instantiate(ProjectilePrimary, WeaponMuzzle.position, WeaponMuzzle.rotation);
 		}
 	}
 	
@@ -687,7 +687,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 	{
 		if(EffectRoundEject != null)
 		{
-			GameObject EffectSC = (GameObject)UnityEngine.Object.Instantiate(EffectRoundEject, WeaponChamber.position, WeaponChamber.rotation);
+			UnityEngine.Object.Instantiate(EffectRoundEject, WeaponChamber.position, WeaponChamber.rotation);
 		}
 	}
 	

@@ -36,12 +36,11 @@ public void  OnGUI (){
 
 // pauseEnabled and settingsEnabled are never true together. Options clears the first and sets the
 // second, and Back does the reverse.
-bool pause = true;
 GUI.skin = guiStyle;
 GUI.skin.box.font = pauseMenuFont;
 GUI.skin.button.font = pauseMenuFont;
 
-if (pauseEnabled == pause) {
+if (pauseEnabled) {
 GUI.Box(new Rect(Screen.width/2-175,Screen.height/2-150,350,450)," ");
 GUI.Box(new Rect(Screen.width/2-175,Screen.height/2-150,350,450)," ");
 
@@ -61,7 +60,7 @@ if (GUI.Button(new Rect(Screen.width/2-125, Screen.height/2+200, 250, 50),"Q U I
 Application.Quit();}
 }
 
-if (settingsEnabled == pause) {
+if (settingsEnabled) {
 GUI.Box(new Rect(Screen.width/2-200,Screen.height/2-120,400,450), "O P T I O N S");
 
 GUI.Box(new Rect(Screen.width/2-175,Screen.height/2-100,120,320), "Settings");

@@ -23,11 +23,9 @@ public class PauseMenu2 : MonoBehaviour
 	
 	void Update()
 	{
-		var yes = true;
-		
 		if(Input.GetKeyDown("escape"))
 		{
-			if(pauseEnabled == yes)
+			if(pauseEnabled)
 			{
 				pauseEnabled = false;
 				Time.timeScale = 1;
@@ -53,13 +51,11 @@ public class PauseMenu2 : MonoBehaviour
 	
 	void OnGUI() 
 	{
-		var yes = true;
-		
 		GUI.skin = guiStyle;
 		GUI.skin.box.font = pauseMenuFont;
 		GUI.skin.button.font = pauseMenuFont;
 		
-		if(pauseEnabled == yes)
+		if(pauseEnabled)
 		{
 			// The 350 px box sits 150 px up and left of center: at 1920x1080 it covers x 810-1160,
 			// y 390-740.
@@ -78,7 +74,7 @@ public class PauseMenu2 : MonoBehaviour
 					showGraphicsDropDown = false;
 			}
 			
-			if(showGraphicsDropDown == yes)
+			if(showGraphicsDropDown)
 			{
 				// The settings panel sits 200 px right of center; its six buttons step down 50 px
 				// each from 100 px above center.

@@ -13,9 +13,7 @@ public class PlayerFleshLight : MonoBehaviour
     /// </summary>
     void Start()
     {
-        var yes = true;
-
-        if (this.transform.GetChild(0).gameObject.activeSelf == yes)
+        if (this.transform.GetChild(0).gameObject.activeSelf)
             fleshlight = true;
         else
             fleshlight = false;

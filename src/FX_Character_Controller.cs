@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the player in one of four styles. Each frame, Update reads input and applies pose and
-/// movement, and LateUpdate places the camera and handles interaction. LastPoseState is an int that
-/// is cast straight to poseState, so the numbers it is given must follow that enum's order.
+/// movement, and LateUpdate places the camera and handles interaction.
 /// </summary>
 [System.Serializable]
 public class FX_Character_Controller : MonoBehaviour{
@@ -39,7 +38,7 @@ public class FX_Character_Controller : MonoBehaviour{
 	Vector3 MoveTo;
 	bool IsFalling;
 	float ClickTimer;
-	int LastPoseState;
+	poseState LastPoseState;
 	public bool DisplayInteractDebug;
 	public bool ShowCameraDebug;
 	float Vertical;
@@ -317,7 +316,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		CameraTarget3P = ThisTransform.Find("Camera Targets/Camera Target 3P");
 		CameraCrouchPos = ThisTransform.Find("Camera Targets/Camera Crouch Pos");
 		CameraPronePos = ThisTransform.Find("Camera Targets/Camera Prone Pos");
-		LastPoseState = 0;
+		LastPoseState = poseState.Standing;
 		// Each mask is inverted, so raycasts hit every layer except the bits listed in the
 		// constant.
 		CLayerMask = ~33556;
@@ -588,15 +587,15 @@ public class FX_Character_Controller : MonoBehaviour{
 				if(Input.GetKeyUp(KeyCode.LeftControl)){
 					// Toggle mode cycles stand, crouch, prone, stand. When prone is disabled,
 					// crouch goes straight back to stand.
-					if(LastPoseState == 0){
+					if(LastPoseState == poseState.Standing){
 						SetStateCrouch();
-					}else if(LastPoseState == 1){
+					}else if(LastPoseState == poseState.Crouching){
 						if(EnableProne){
 							SetStateProne();
 						}else{
 							SetStateStand();
 						}
-					}else if(LastPoseState == 2){
+					}else if(LastPoseState == poseState.Prone){
 						SetStateStand();
 					}
 				}
@@ -614,12 +613,12 @@ public class FX_Character_Controller : MonoBehaviour{
 				}
 			}
 		}else if(PoseState != poseState.Swimming && MoveVector.y < -7){
-			LastPoseState = 5;
+			LastPoseState = poseState.Falling;
 		}
 		
 		// The pose setters only write LastPoseState, and the enum value is taken from it here.
 		// Trigger callbacks and jumps also write LastPoseState and take effect on the next frame.
-		PoseState = (poseState)LastPoseState;
+		PoseState = LastPoseState;
 		
 		switch(PoseState){
 			case poseState.Standing:
@@ -698,7 +697,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				StateDist = 10;
 			}
 			if(StateDist == 10){
-				LastPoseState = 0;
+				LastPoseState = poseState.Standing;
 				// Reparenting keeps the world position, so the camera's local y now holds the
 				// offset from the new target. TransPos captures that offset and Transition eases
 				// it to zero.
@@ -712,7 +711,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				StartTrans = true;
 			}
 		}else{
-			LastPoseState = 0;
+			LastPoseState = poseState.Standing;
 		}
 	}
 	
@@ -720,7 +719,7 @@ public class FX_Character_Controller : MonoBehaviour{
 		if(ControllerStyle == controllerStyle.First_Person_Action){
 			// Headroom only needs checking when rising from prone. Going from standing to crouch
 			// always succeeds.
-			if(LastPoseState == 2){
+			if(LastPoseState == poseState.Prone){
 				if(Physics.Linecast(CameraPronePos.position, CameraCrouchPos.position, out StateHit, CheckStateLayer)){
 					StateDist = StateHit.distance;
 				}else{
@@ -730,7 +729,7 @@ public class FX_Character_Controller : MonoBehaviour{
 				StateDist = 10;
 			}
 			if(StateDist == 10){
-				LastPoseState = 1;
+				LastPoseState = poseState.Crouching;
 				PlayerCameraT.parent = CameraCrouchPos;
 				TransPos = PlayerCameraT.localPosition.y;
 				// The crouch collider sizes and centres are fixed numbers, not scaled from the
@@ -740,21 +739,21 @@ public class FX_Character_Controller : MonoBehaviour{
 				StartTrans = true;
 			}
 		}else{
-			LastPoseState = 1;
+			LastPoseState = poseState.Crouching;
 		}
 	}
 	
 	void SetStateProne(){
 		if(ControllerStyle == controllerStyle.First_Person_Action){
 			// Lowering to prone has no obstruction check.
-			LastPoseState = 2;
+			LastPoseState = poseState.Prone;
 			PlayerCameraT.parent = CameraPronePos;
 			TransPos = PlayerCameraT.localPosition.y;
 			ThisController.height = 0.7f;
 			ThisController.center = new Vector3(ThisController.center.x, -0.54f, ThisController.center.z);
 			StartTrans = true;
 		}else{
-			LastPoseState = 2;
+			LastPoseState = poseState.Prone;
 		}
 	}
 	
@@ -1242,7 +1241,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			if(EnableGravity) ApplyCnstGravity();
 			ThisController.Move(MoveVector * Time.deltaTime);
 		}else{
-			LastPoseState = 0;
+			LastPoseState = poseState.Standing;
 		}
 	}
 	
@@ -1264,7 +1263,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			ThisController.Move(MoveVector * Time.deltaTime);
 		}else{
 			IsFalling = false;
-			LastPoseState = 0;
+			LastPoseState = poseState.Standing;
 		}
 	}
 	/// <summary>
@@ -1313,9 +1312,9 @@ public class FX_Character_Controller : MonoBehaviour{
 	
 	void ApplyForceJumping(){
 		if(Input.GetButtonDown("Jump")){
-			// The pose changes to jumping (4) and takes effect on the next frame. VerticalVelocity
+			// The pose changes to jumping and takes effect on the next frame. VerticalVelocity
 			// is set now so it goes into this frame's move.
-			LastPoseState = 4;
+			LastPoseState = poseState.Jumping;
 			// Stops any footstep sound that is playing so the jump sound is heard clearly.
 			audio.Stop();
 			if(IsGrounded && FSJumping.Length > 0){
@@ -1550,7 +1549,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			}
 		}// ****HEADBOB****
 		if(EnableHeadBob){
-			if(IsGrounded || LastPoseState == 3){
+			if(IsGrounded || LastPoseState == poseState.Climbing){
 				// x swings at frequency z, a quarter cycle ahead, and y at twice that frequency,
 				// so the camera traces a figure eight. With z = 5, x repeats about every 1.26 s.
 				HeadBobPos = new Vector2(bobAmount.x * Mathf.Sin(Time.time * bobAmount.z + Mathf.PI/2), bobAmount.y * Mathf.Sin(Time.time * 2 * bobAmount.z));
@@ -2090,7 +2089,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			// Only the first ladder entered becomes the climb surface until that trigger is left.
 			if(ClimbSurface == null) ClimbSurface = other.collider.transform;
 			if(ControllerStyle == controllerStyle.Third_Person_Action && AllowSecOffsets) EnableSecondaryOffset = false;
-			LastPoseState = 3;
+			LastPoseState = poseState.Climbing;
 		}
 		if(other.CompareTag("WaterSurface")){
 			WaterSurface = true;
@@ -2105,7 +2104,7 @@ public class FX_Character_Controller : MonoBehaviour{
 			// Set every physics step while inside water. MoveVector.y is zeroed so falling speed
 			// does not carry into swimming.
 			Swimming = true;
-			LastPoseState = 6;
+			LastPoseState = poseState.Swimming;
 			MoveVector.y = 0;
 			if(AllowSecOffsets) EnableSecondaryOffset = false;
 		}
@@ -2113,12 +2112,12 @@ public class FX_Character_Controller : MonoBehaviour{
 	void OnTriggerExit(Collider other){
 		if(other.CompareTag("Ladder")){
 			ClimbSurface = null;
-			LastPoseState = 0;
+			LastPoseState = poseState.Standing;
 		}
 		if(other.CompareTag("WaterSurface")){
 			WaterSurface = false;
 			// Leaving the surface returns a swimming player to standing once grounded.
-			if(LastPoseState == 6 && IsGrounded) LastPoseState = 0;
+			if(LastPoseState == poseState.Swimming && IsGrounded) LastPoseState = poseState.Standing;
 		}
 		if(other.CompareTag("Water")){
 			Swimming = false;

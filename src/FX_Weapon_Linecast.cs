@@ -532,7 +532,7 @@ public class FX_Weapon_Linecast : MonoBehaviour
 			int RandDecal;
 			// Material types 0 to 7 map to NPC, concrete, energy, glass, ground, metal, water and
 			// wood; any other value keeps the effect and decal from the previous hit.
-			if(HitComp.MaterialType == 0) // check if this is NPC		
+			if(HitComp.MaterialType == materialType.Biped) // check if this is NPC		
 			{
 				// Random.Range with int bounds excludes the maximum, so the index stays within the
 				// array; an empty array gives 0, and the Length check keeps it from being read.

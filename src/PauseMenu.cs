@@ -163,7 +163,7 @@ if(pauseEnabled == true)
  			if(showGraphicsDropDown == true)
  			{
  				GUI.Box(new Rect(Screen.width/2 + 200, Screen.height/2 - 150, 150, 350), "Настройки");
- 				// Quality buttons use a smaller font; 477 restores 18 for the remaining buttons.
+ 				// Quality buttons use a smaller font; it goes back to 18 below for the remaining buttons.
  				GUI.skin.button.fontSize = 14;
  				if(GUI.Button(new Rect(Screen.width/2 + 220,Screen.height/2 - 100, 110, 30), "Минимум"))
 					QualitySettings.currentLevel  = QualityLevel.Fastest;
